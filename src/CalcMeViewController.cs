@@ -11,6 +11,7 @@ namespace CalcMe
 		private double firstOperandValue;
 		private OperationCode currentOpearation;
 		private bool numberInProgress;
+		private bool awaitingOperand;
 
 
 		[Outlet]
@@ -20,17 +21,20 @@ namespace CalcMe
 
 		/// <summary>
 		/// Finishes any pending operation first, so 2 + 3 * shows 5 and then multiplies 5;
-		/// operations chain strictly left to right with no precedence.
+		/// operations chain strictly left to right with no precedence. An operator pressed
+		/// before a new number only replaces the pending one.
 		/// </summary>
 		void startOp(OperationCode op)
 		{
-			calcCurrentOperation();
+			if (numberInProgress || !awaitingOperand)
+				calcCurrentOperation();
 			firstOperandValue = currentValue;
 			currentOpearation = op;
 			showCurrent();
 			// Cleared last, so the next digit starts a fresh number instead of appending to the
 			// shown result.
 			numberInProgress = false;
+			awaitingOperand = true;
 		}
 
 		void addSymbolToNumber(string s)
@@ -240,6 +244,7 @@ namespace CalcMe
 
 		void showCurrent()
 		{
+			awaitingOperand = false;
 			lblDisplay.Text = currentValue.ToString();
 		}
 
