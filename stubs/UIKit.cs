@@ -57,18 +57,12 @@ namespace MonoTouch.UIKit
 
 	public class UIWindow : UIView
 	{
-		UIViewController rootViewController;
-
 		public UIWindow (RectangleF bounds)
 		{
 		}
 
 		public UIViewController RootViewController {
-			get { return rootViewController; }
-			set {
-				rootViewController = value;
-				subviews.Add (value.View);
-			}
+			set { subviews.Add (value.View); }
 		}
 
 		public void MakeKeyAndVisible ()
