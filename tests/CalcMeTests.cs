@@ -16,7 +16,7 @@ namespace CalcMe
 		[InlineData ("9 - 5 ^ 3 / 8 mod 3 =", "0 9 9 5 4 3 64 8 8 3 2")]
 		[InlineData ("4 1/x sqrt 1 0 0 log 1 exp ln 0 cos sin pi tg", "0 4 0.25 0.5 1 10 100 2 1 2.718281828459045 1 0 1 0.8414709848078965 3.141592653589793 -1.2246467991473532E-16")]
 		[InlineData ("7 + 2 C 3 =", "0 7 7 2 0 3 3")]
-		public void Job (string taps, string shown)
+		public void TappedButtonsShowDisplays (string taps, string shown)
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			var output = new StringWriter ();
